@@ -1,0 +1,47 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Scene 2: Knight, Archer, Giant on (0, 0), (0, 2), (0, 4), dragged by player 1; Zombie, Ghoul, Brute
+/// on (6, 0), (6, 2), (6, 4).
+/// </summary>
+public class DragTests
+{
+    const string Level = "press Level 2";
+
+    [Fact]
+    public void EachTeamSpawnsOnItsSpawnPoints()
+    {
+        string screen = Start.Run(Level);
+
+        Assert.Contains("Knight/art (0, 0) knight", screen);
+        Assert.Contains("Brute/art (6, 4) brute", screen);
+        GameObject giant = GameManager.inst.teams[0][2];
+        Assert.Equal("Giant", giant.name);
+        Assert.Equal(7, giant.layer);
+        Assert.Equal(8, GameManager.inst.Team2[0].layer);
+        Assert.Equal(2, giant.GetComponent<BoxCollider2D>().size.x);
+        Assert.Equal("4", giant.GetComponent<Troop_Object>().HealthText.GetComponent<TMPro.TextMeshPro>().text);
+    }
+
+    [Fact]
+    public void HoveringATroopShowsItsHealthAndTheMoveCursor()
+    {
+        string screen = Start.Run(Level, "hover 0 0");
+        Assert.Contains("Knight/health (0, 0) \"3\"", screen);
+        Assert.EndsWith("cursor: MoveCursor", screen);
+
+        screen = Play.Run("hover 3 3");
+        Assert.DoesNotContain("health", screen);
+        Assert.EndsWith("cursor: DefaultCursor", screen);
+    }
+
+    [Fact]
+    public void TheCursorFollowsThePointer()
+    {
+        string screen = Start.Run(Level, "hover 3 4");
+
+        Assert.Contains("Cursor (3, 4)", screen);
+        Assert.Equal(new Vector3Int(3, 4, 0), GameObject.Find("Cursor").GetComponent<Mouse>().currentTile);
+    }
+}
