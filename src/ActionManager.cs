@@ -43,6 +43,13 @@ public class ActionManager : MonoBehaviour
     }
     public void Move(moveState s)
     {
+        _moveState = s;
+        Troop_Object troop = target.GetComponent<Troop_Object>();
+        // Only a release off the cell where the press found the troop is a move to undo.
+        if (s == moveState.move && troop.transform.position != troop.lastMove)
+        {
+            _moveTroop.AddCommand(new DragTroop(troop));
+        }
     }
     public void UndoAction()
     {

@@ -44,4 +44,29 @@ public class DragTests
         Assert.Contains("Cursor (3, 4)", screen);
         Assert.Equal(new Vector3Int(3, 4, 0), GameObject.Find("Cursor").GetComponent<Mouse>().currentTile);
     }
+
+    [Fact]
+    public void DraggingMovesTheCurrentPlayersTroopWithItsArt()
+    {
+        string screen = Start.Run(Level, "drag 0 0 3 0", "drag 6 0 5 0");
+
+        Assert.Contains("Knight/art (3, 0)", screen);
+        Assert.True(GameManager.inst.teams[0][0].transform.position == new Vector3(3.5f, .5f, -.05f));
+        Assert.Contains("Zombie/art (6, 0)", screen);
+        Assert.True(GameManager.inst.teams[1][0].transform.position == new Vector3(6.5f, .5f));
+    }
+
+    [Fact]
+    public void UndoPutsTheLastDraggedTroopBackUntilTheTurnEnds()
+    {
+        string screen = Start.Run(Level, "drag 0 0 3 0", "drag 0 2 3 3", "press Undo");
+        Assert.Contains("Knight/art (3, 0)", screen);
+        Assert.Contains("Archer/art (0, 2)", screen);
+        Assert.True(GameManager.inst.teams[0][1].transform.position == new Vector3(.5f, 2.5f));
+
+        Assert.Contains("Knight/art (0, 0)", Play.Run("press Undo"));
+        Assert.Contains("Knight/art (0, 0)", Play.Run("press Undo"));
+
+        Assert.Contains("Knight/art (3, 0)", Start.Run(Level, "drag 0 0 3 0", "press End Turn", "press Undo"));
+    }
 }
