@@ -98,8 +98,8 @@ public static class Scenes
         manager.Team2 = Team("Team2", 1, 1, 1, 2);
         manager.currentTarget = manager.Team1[0];
 
-        GameObject point = Obj("Point", 4, -1, "point");
-        Set(point.AddComponent<CapturePoints>(), "roundsNeeded", 2, "captureLevel", new[] { Obj("Pip1", 5, -1, "pip", point), Obj("Pip2", 6, -1, "pip", point) });
+        GameObject point = Obj("Point", 2, -1, "point");
+        Set(point.AddComponent<CapturePoints>(), "roundsNeeded", 2, "captureLevel", new[] { Obj("Pip1", 6, -1, "pip", point), Obj("Pip2", 7, -1, "pip", point) });
         manager.capturePoints = new[] { point };
 
         SpriteRenderer[] Markers(string team, int column) => Enumerable.Range(1, 3).Select(i =>

@@ -66,13 +66,14 @@ public class ActionManager : MonoBehaviour
         {
             case 1:
                 GameManager.inst.CurrentPlayer = 2;
-                // Length - 1 leaves out the last squad of each team.
-                for (int i = 0; i < GameManager.inst.teams[0].Length - 1; i++)
+                // Destroyed troops leave null slots in the team arrays, so those are skipped.
+                for (int i = 0; i < GameManager.inst.teams[0].Length; i++)
                 {
-                    for (int j = 0; j < GameManager.inst.teams[1].Length - 1; j++)
+                    for (int j = 0; j < GameManager.inst.teams[1].Length; j++)
                     {
                         // Any pair within 2 units fights; the argument order makes the team 1
                         // squad the Battle target.
+                        if (GameManager.inst.teams[0][i] != null && GameManager.inst.teams[1][j] != null)
                         if (Vector3.Distance(GameManager.inst.teams[0][i].transform.position, GameManager.inst.teams[1][j].transform.position) <= 2)
                         {
                             ICommand attackCommand = new Battle(GameManager.inst.teams[0][i], GameManager.inst.teams[1][j]);

@@ -31,8 +31,7 @@ public class CapturePoints : MonoBehaviour
         // scored just once.
         if (roundsCaptured < roundsNeeded)
         {
-            // Every squad overwrites teamCapturing, so only the last array entry decides; a squad
-            // on the point followed by one elsewhere leaves 3.
+            // A squad found on the point decides; with none on it teamCapturing is left at 3.
             for (int i = 0; i < team.Length; i++)
             {
                 if (team[i] != null)
@@ -46,6 +45,7 @@ public class CapturePoints : MonoBehaviour
                             roundsCaptured = 0;
                         }
                         Debug.Log(teamCapturing);
+                        break;
                     }
                     else
                     {

@@ -28,7 +28,7 @@ public class MakerMenu : MonoBehaviour
         // The outer loop runs the same assignments twice, giving the same result as once.
         for (int i = 0; i < 2; i++)
         {
-            for (int j = 1; j < Heads.Length; j++)
+            for (int j = 0; j < Heads.Length; j++)
             {
                 // Child j+1 fills slot j, skipping child 0; with 3 slots children 1 to 3 are
                 // stored.

@@ -14,9 +14,8 @@ public class Team : ScriptableObject
     {
         int pointsLeft = 0;
 
-        // The loop stops before the last entry, so troops[Length-1] is never counted; null entries
-        // throw.
-        for (int i = 0; i < troops.Length-1; i++)
+        // Null entries throw.
+        for (int i = 0; i < troops.Length; i++)
         {
             pointsLeft += troops[i].pointValue;
         }
@@ -29,7 +28,7 @@ public class Team : ScriptableObject
     {
         int cost = 0;
 
-        for (int i = 0; i < troops.Length-1; i++)
+        for (int i = 0; i < troops.Length; i++)
         {
             cost += troops[i].pointValue;
         }

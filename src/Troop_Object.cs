@@ -31,18 +31,18 @@ public class Troop_Object : MonoBehaviour
 
     public void Fight(Troop_Object Attacker)
     {
-        // Lethal check compares the attacker's health with this troop's attack, but Death removes
-        // this troop.
+        // Lethal check compares the attacker's health with this troop's attack; the attacker, the
+        // troop that was hit, dies.
         if (Attacker.Troop.health <= Troop.attack)
         {
-            Death();
+            Attacker.Death();
             return;
         }
 
         Attacker.Troop.health -= Troop.attack;
         Debug.Log(Attacker.Troop.name);
-        // The label shows this troop's health, though the reduced value is the attacker's.
-        HealthText.GetComponent<TextMeshPro>().text = Troop.health.ToString();
+        // The label shows the attacker's reduced health.
+        Attacker.HealthText.GetComponent<TextMeshPro>().text = Attacker.Troop.health.ToString();
     }
 
     public void Death()

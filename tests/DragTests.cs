@@ -69,4 +69,21 @@ public class DragTests
 
         Assert.Contains("Knight/art (3, 0)", Start.Run(Level, "drag 0 0 3 0", "press End Turn", "press Undo"));
     }
+
+    [Fact]
+    public void TroopsWithinTwoUnitsFightAtPlayer1sTurnEnd()
+    {
+        Start.Run(Level, "drag 0 0 5 0", "drag 0 4 5 4");
+        GameObject knight = GameManager.inst.teams[0][0];
+        TMPro.TextMeshPro health = knight.GetComponent<Troop_Object>().HealthText.GetComponent<TMPro.TextMeshPro>();
+
+        string screen = Play.Run("press End Turn");
+        Assert.Equal("2", health.text);
+        Assert.DoesNotContain("Giant", screen);
+        Assert.Contains("Brute/art (6, 4)", screen);
+
+        Play.Run("press End Turn");
+        Play.Run("press End Turn");
+        Assert.Equal("1", health.text);
+    }
 }

@@ -61,4 +61,17 @@ public class MenuTests
         Assert.Equal(time, Engine.time);
         Assert.Equal(screen, Play.Screen());
     }
+
+    [Fact]
+    public void TheMakerShowsPartZeroOfEachGroupOnly()
+    {
+        string screen = Start.Run("press Maker 3");
+
+        Assert.Contains("Heads/Part0", screen);
+        Assert.Contains("Bodies/Part0", screen);
+        Assert.Contains("Legs/Part0", screen);
+        Assert.DoesNotContain("Part1", screen);
+        Assert.DoesNotContain("Part2", screen);
+        Assert.DoesNotContain("Part3", screen);
+    }
 }

@@ -2,7 +2,8 @@ using Xunit;
 
 /// <summary>
 /// Scene 1: A1, A2, A3 (sizes 1, 2, 3 of 3) at cells (0, 0), (2, 0), (4, 0) for player 1, and B1, B2,
-/// B3 (sizes 1, 1, 2) above them for player 2; the menu's Move, Battle and Uppies at (0..2, -5).
+/// B3 (sizes 1, 1, 2) above them for player 2; the capture point at (2, -1); the menu's Move, Battle
+/// and Uppies at (0..2, -5).
 /// </summary>
 public class SquadTests
 {
@@ -106,6 +107,42 @@ public class SquadTests
         string screen = Start.Run(Level, "click 0 0", Battle, "click 0 1", "click 2 0", Battle, "click 2 1",
             "click 4 0", Battle, "click 4 1", "press End", "press End", "click 4 0", Battle, "click 4 1");
 
+        Assert.StartsWith("scene 4", screen);
+        Assert.Contains("Team 1 wins", screen);
+    }
+
+    [Fact]
+    public void HoldingThePointOverTwoOwnTurnEndsCapturesItAndTheNextEndScores()
+    {
+        string screen = Start.Run(Level, "click 2 0", Move, "click 2 -1", "press End");
+        Assert.Contains("Point (2, -1) point red", screen);
+        Assert.Contains("Pip1 (6, -1) pip red", screen);
+        Assert.Contains("Pip2 (7, -1) pip white", screen);
+
+        Play.Run("press End");
+        Assert.Contains("Pip2 (7, -1) pip red", Play.Run("press End"));
+        Assert.Contains("Team1 point 1 (-4, 2) marker white", Play.Run("press End"));
+    }
+
+    [Fact]
+    public void AnotherTeamSteppingOnThePointRestartsTheCount()
+    {
+        string screen = Start.Run(Level, "click 2 0", Move, "click 2 -1", "press End", "press End",
+            "click 2 -1", Move, "click 1 -1", "press End", "click 2 1", Move, "click 2 -1", "press End");
+
+        Assert.Contains("Point (2, -1) point blue", screen);
+        Assert.Contains("Pip1 (6, -1) pip blue", screen);
+        Assert.Contains("Pip2 (7, -1) pip white", screen);
+    }
+
+    [Fact]
+    public void AThirdPointByCaptureLoadsTheWinScene()
+    {
+        string screen = Start.Run(Level, "click 0 0", Battle, "click 0 1", "click 2 0", Move, "click 2 -1",
+            "click 4 0", Battle, "click 4 1", "press End", "press End", "click 4 0", Battle, "click 4 1", "press End");
+        Assert.StartsWith("scene 1", screen);
+
+        screen = Play.Run("press End");
         Assert.StartsWith("scene 4", screen);
         Assert.Contains("Team 1 wins", screen);
     }

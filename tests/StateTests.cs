@@ -38,4 +38,15 @@ public class StateTests
         history.UndoCommand();
         Assert.True(squad.transform.position == Vector3.zero);
     }
+
+    [Fact]
+    public void TeamPointsCountEveryTroop()
+    {
+        var team = new Team { teamWorth = 100, troops = new[] { new Troop { pointValue = 30 }, new Troop { pointValue = 40 } } };
+        Assert.Equal(30, team.PointsAvailable());
+        Assert.False(team.CanUsePoints());
+
+        team.teamWorth = 70;
+        Assert.True(team.CanUsePoints());
+    }
 }
