@@ -30,8 +30,8 @@ public class SceneChange : MonoBehaviour
 
     void Update()
     {
-        // GetKey fires every frame Escape is held, starting a new transition each time.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown fires once a press, so holding Escape starts one transition.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             StartCoroutine(sceneTransitionOutro(0));
 

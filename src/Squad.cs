@@ -91,8 +91,8 @@ public class Squad : MonoBehaviour
         {
             Debug.Log("RAAAAA");
             // squadNum drops by this squad's troop.attack, not by the attacker's, and the new
-            // value must stay at least 1 for the sprite index.
-            squadNum -= troop.attack;
+            // value stays at least 1 for the sprite index.
+            squadNum = System.Math.Max(1, squadNum - troop.attack);
             art.sprite = troop.sprites[squadNum - 1];
         }
         else

@@ -14,9 +14,10 @@ public class Team : ScriptableObject
     {
         int pointsLeft = 0;
 
-        // Null entries throw.
+        // Empty slots cost nothing.
         for (int i = 0; i < troops.Length; i++)
         {
+            if (troops[i] != null)
             pointsLeft += troops[i].pointValue;
         }
         // Example: worth 100 with costs 30 and 40 leaves 30.
@@ -30,6 +31,7 @@ public class Team : ScriptableObject
 
         for (int i = 0; i < troops.Length; i++)
         {
+            if (troops[i] != null)
             cost += troops[i].pointValue;
         }
         // True only when spent points exactly equal teamWorth, not when under it.

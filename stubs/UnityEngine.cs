@@ -262,7 +262,7 @@ namespace UnityEngine
     public static class Input
     {
         public static Vector3 mousePosition;
-        public static bool GetKey(KeyCode key) => Engine.key == key;
+        public static bool GetKeyDown(KeyCode key) => Engine.key == key;
     }
 
     public static class Cursor

@@ -66,6 +66,10 @@ public class SquadTests
         Assert.DoesNotContain("B1/", screen);
         Assert.Contains("Team1 point 1 (-4, 2) marker white", screen);
         Assert.DoesNotContain("Menu/", Play.Run("click 0 0"));
+
+        Start.Run(Level, "click 4 0", Battle);
+        GameManager.inst.Team2[2].GetComponent<Squad>().troop.attack = 2;
+        Assert.Contains("B3/art (4, 1) squad1", Play.Run("click 4 1"));
     }
 
     [Fact]

@@ -42,7 +42,7 @@ public class StateTests
     [Fact]
     public void TeamPointsCountEveryTroop()
     {
-        var team = new Team { teamWorth = 100, troops = new[] { new Troop { pointValue = 30 }, new Troop { pointValue = 40 } } };
+        var team = new Team { teamWorth = 100, troops = new[] { new Troop { pointValue = 30 }, null, new Troop { pointValue = 40 } } };
         Assert.Equal(30, team.PointsAvailable());
         Assert.False(team.CanUsePoints());
 
