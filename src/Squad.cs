@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using Debug = UnityEngine.Debug;
 /// <summary>
 /// One squad on the board; squadNum is both its troop count and its health, indexing troop.sprites.
 /// </summary>

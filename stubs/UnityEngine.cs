@@ -164,7 +164,6 @@ namespace UnityEngine
     public class Sprite : Object { }
     public class AudioClip : Object { }
     public class Texture2D : Object { }
-    public class GraphicsBuffer { }
 
     public class SpriteRenderer : Component
     {
