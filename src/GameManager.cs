@@ -83,7 +83,7 @@ public class GameManager : MonoBehaviour
     /// Team1 and Team2 end up referring to the same arrays as teams, so later writes to teams show
     /// through.
     /// </summary>
-    public void thing() //This Function was made for the intial spawning as a way to 
+    public void SplitTeams() //This Function was made for the intial spawning as a way to 
     //convert the Team[][] to Game Object[]
     {
         Team1 = teams[0];

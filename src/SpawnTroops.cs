@@ -66,6 +66,6 @@ using UnityEngine;
             GameManager.inst.teams[Player][i] = p;
         }
 
-        GameManager.inst.thing();
+        GameManager.inst.SplitTeams();
     }
     }
