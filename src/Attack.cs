@@ -93,12 +93,12 @@ public class Attack : MonoBehaviour
             if (GameManager.inst.VictoryPointsT1 == 3)
             {
                 Debug.Log("YIPPE");
-                GameObject.Find("EventSystem").GetComponent<SceneChange>().selectThing(4);
+                GameObject.Find("EventSystem").GetComponent<SceneChange>().selectScene(4);
             }
             if (GameManager.inst.VictoryPointsT2 == 3)
             {
                 Debug.Log("YIPUE");
-                GameObject.Find("EventSystem").GetComponent<SceneChange>().selectThing(5);
+                GameObject.Find("EventSystem").GetComponent<SceneChange>().selectScene(5);
             }
         }
 

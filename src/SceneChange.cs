@@ -65,7 +65,7 @@ public class SceneChange : MonoBehaviour
     {
         Application.Quit();
     }
-    public void selectThing(int newScene)
+    public void selectScene(int newScene)
     {
         StartCoroutine(sceneTransitionOutro(newScene));
     }
