@@ -29,7 +29,7 @@ public class Attack : MonoBehaviour
                             // because SubTroop on a one-troop squad destroys it.
                             if (GameManager.inst.Team2[i].GetComponent<Squad>().squadNum > 1)
                             {
-                                GameManager.inst.Team2[i].GetComponent<Squad>().uptState(Squad.squadState.Idle);
+                                GameManager.inst.Team2[i].GetComponent<Squad>().UpState(Squad.squadState.Idle);
                                 // Marks the attacking squad as having acted this turn, so
                                 // MenuButtons ignores it until End resets the flag.
                                 GameManager.inst.currentTarget.GetComponent<Squad>().done = true;
@@ -37,7 +37,7 @@ public class Attack : MonoBehaviour
                             }
                             else
                             {
-                                GameManager.inst.Team2[i].GetComponent<Squad>().uptState(Squad.squadState.Idle);
+                                GameManager.inst.Team2[i].GetComponent<Squad>().UpState(Squad.squadState.Idle);
                                 GameManager.inst.currentTarget.GetComponent<Squad>().done = true;
                                 GameManager.inst.Team2[i].GetComponent<Squad>().SubTroop();
                                 // Killing the last troop of a squad is worth one victory point;
@@ -61,13 +61,13 @@ public class Attack : MonoBehaviour
                             if (GameManager.inst.Team1[i].GetComponent<Squad>().squadNum > 1)
                             {
                             Debug.Log("FUCK MEEEE");
-                            GameManager.inst.Team1[i].GetComponent<Squad>().uptState(Squad.squadState.Idle);
+                            GameManager.inst.Team1[i].GetComponent<Squad>().UpState(Squad.squadState.Idle);
                             GameManager.inst.currentTarget.GetComponent<Squad>().done = true;
                             GameManager.inst.Team1[i].GetComponent<Squad>().SubTroop();
                             }
                             else
                             {
-                            GameManager.inst.Team1[i].GetComponent<Squad>().uptState(Squad.squadState.Idle);
+                            GameManager.inst.Team1[i].GetComponent<Squad>().UpState(Squad.squadState.Idle);
                             GameManager.inst.currentTarget.GetComponent<Squad>().done = true;
                             GameManager.inst.Team1[i].GetComponent<Squad>().SubTroop();
                             GameManager.inst.VictoryPointsT2++;

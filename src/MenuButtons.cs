@@ -14,10 +14,10 @@ public class MenuButtons : MonoBehaviour
             {
                 case "move":
 
-                    GameManager.inst.currentTarget.GetComponent<Squad>().uptState(Squad.squadState.Move);
+                    GameManager.inst.currentTarget.GetComponent<Squad>().UpState(Squad.squadState.Move);
                     break;
                 case "battle":
-                    GameManager.inst.currentTarget.GetComponent<Squad>().uptState(Squad.squadState.Attack);
+                    GameManager.inst.currentTarget.GetComponent<Squad>().UpState(Squad.squadState.Attack);
                     break;
                 case "uppies":
                     GameManager.inst.currentTarget.GetComponent<Squad>().AddTroop();

@@ -39,8 +39,8 @@ public class Move : MonoBehaviour
         ICommand moveCommand = new Movement(nextMove, GameManager.inst.currentTarget, this.gameObject);
         GameManager.inst.currentTarget.GetComponent<Squad>()._moveTroop.AddCommand(moveCommand);
         GameManager.inst.currentTarget.GetComponent<Squad>().done = true;
-        GameManager.inst.currentTarget.GetComponent<Squad>().uptState(Squad.squadState.Idle);
-        // uptState already sets state; this line leaves it Idle either way.
+        GameManager.inst.currentTarget.GetComponent<Squad>().UpState(Squad.squadState.Idle);
+        // UpState already sets state; this line leaves it Idle either way.
         GameManager.inst.currentTarget.GetComponent<Squad>().state = Squad.squadState.Idle;
 
     }

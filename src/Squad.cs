@@ -102,7 +102,7 @@ public class Squad : MonoBehaviour
         _audioSource.Play();
     }
     /// <summary>
-    /// Highlight tiles currently shown for this squad; Move, Attack and uptState empty it.
+    /// Highlight tiles currently shown for this squad; Move, Attack and UpState empty it.
     /// </summary>
     public Stack<GameObject> selectables = new Stack<GameObject>();
 
@@ -283,7 +283,7 @@ public class Squad : MonoBehaviour
     /// Idle and Selected clear tiles; Move and Attack add tiles without clearing, so they assume
     /// Selected already emptied the list.
     /// </summary>
-    public void uptState(squadState _state)
+    public void UpState(squadState _state)
     {
         state = _state;
         switch (state)
@@ -336,17 +336,17 @@ public class Squad : MonoBehaviour
             {
                 // Deselects the previous squad first, so only one squad has tiles or a menu at a
                 // time.
-                GameManager.inst.currentTarget.GetComponent<Squad>().uptState(squadState.Idle);
+                GameManager.inst.currentTarget.GetComponent<Squad>().UpState(squadState.Idle);
             }
             GameManager.inst.currentTarget = this.gameObject;
             // Clicking the selected squad again toggles it back to Idle.
             if (state != squadState.Selected)
             {
-                uptState(squadState.Selected);
+                UpState(squadState.Selected);
             }
             else
             {
-                uptState(squadState.Idle);
+                UpState(squadState.Idle);
             }
         }
     }
