@@ -26,14 +26,14 @@ public class Movement : ICommand
     {
         
         // Tile names are their 0-based distance, so a tile named "2" gives three hops.
-        int a = int.Parse(Regex.Match(colObj.name, @"\d+").Value)+1;
+        int jumps = int.Parse(Regex.Match(colObj.name, @"\d+").Value)+1;
         targetObj.GetComponent<Squad>()._audioSource.clip = targetObj.GetComponent<Squad>()._moveSquad;
-        for (int i = 0; i < a; i++) {
+        for (int i = 0; i < jumps; i++) {
             targetObj.GetComponent<Squad>()._audioSource.Play();
         }
         // z is fixed at -0.5 so the squad draws at a set depth; the jump lasts 0.25 s regardless
         // of distance.
-        targetObj.transform.DOJump(new Vector3(nextMove.x, nextMove.y, -0.5f), 0.5f, a, 0.25f);
+        targetObj.transform.DOJump(new Vector3(nextMove.x, nextMove.y, -0.5f), 0.5f, jumps, 0.25f);
     }
 
     public void Undo()
