@@ -8,12 +8,10 @@ public class Battle : ICommand
 {
     GameObject target;
     GameObject attacker;
-    GameObject storedA;
     public Battle(GameObject _target, GameObject _attacker)
     {
             target = _target;
             attacker = _attacker;
-            storedA = _attacker;
 
     }
 
